@@ -1,8 +1,6 @@
 // Stand-in for the phone: the Silverlight elements, input and navigation types that the app's
 // code and XAML use. There is no renderer: elements keep their properties and nothing more.
 using System.Collections.Generic;
-using System.Windows.Input;
-using System.Windows.Media.Animation;
 using Microsoft.Devices;
 
 namespace System.Windows.Controls

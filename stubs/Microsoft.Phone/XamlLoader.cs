@@ -16,8 +16,8 @@ namespace System.Windows
     internal static class XamlLoader
     {
         const string Presentation = "http://schemas.microsoft.com/winfx/2006/xaml/presentation";
-        static readonly XName XName_ = XName.Get("Name", "http://schemas.microsoft.com/winfx/2006/xaml");
-        static readonly XName XClass = XName.Get("Class", "http://schemas.microsoft.com/winfx/2006/xaml");
+        static readonly XName NameAttribute = XName.Get("Name", "http://schemas.microsoft.com/winfx/2006/xaml");
+        static readonly XName ClassAttribute = XName.Get("Class", "http://schemas.microsoft.com/winfx/2006/xaml");
 
         static XElement Read(Assembly assembly, Uri uri)
         {
@@ -28,7 +28,7 @@ namespace System.Windows
 
         internal static Type ClassOf(Assembly assembly, Uri uri)
         {
-            return assembly.GetType((string)Read(assembly, uri).Attribute(XClass), true);
+            return assembly.GetType((string)Read(assembly, uri).Attribute(ClassAttribute), true);
         }
 
         internal static void Load(object component, Uri uri)
@@ -60,7 +60,7 @@ namespace System.Windows
                 EventInfo evt = type.GetEvent(name);
                 PropertyInfo property = type.GetProperty(name);
                 TypeConverter converter = property == null ? null : TypeDescriptor.GetConverter(property.PropertyType);
-                if (attribute.Name == XName_)
+                if (attribute.Name == NameAttribute)
                     scope[attribute.Value] = target;
                 if (name.Contains('.'))
                     dependencyObject.Attached[name] = attribute.Value;
