@@ -55,14 +55,12 @@ namespace Panorama
 
         private void DragStarted(object sender)
         {
-            Rectangle obj = (Rectangle)sender;
-
-            if (obj == rct_Up)
+            if (sender == rct_Up)
             {
                 stb_Up.Begin();
                 m_bZoomInFlag = true;
             }
-            else if (obj == rct_Down)
+            else if (sender == rct_Down)
             {
                 stb_Down.Begin();
                 m_bZoomInFlag = false;
